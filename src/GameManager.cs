@@ -556,6 +556,9 @@ public class GameManager : MonoBehaviour {
     /// Cleanup instance reference to GameManager object on destroy
     /// </summary>
 	void OnApplicationQuit() {
+		// Saved last, after the GameController that has been kept since the boot level, so the
+		// records of this run's races are not overwritten by its older copy.
+		SaveData();
 		// With the reference cleared, any access after quit runs the lookup again and may create a
 		// new GameManager object.
 		instance = null;
