@@ -125,7 +125,7 @@ public class GameController : MonoBehaviour {
 	}
 
 
-	void LoadStats()
+	public void LoadStats()
 	{
 		// Missing keys read as 0, which the best-time comparisons treat as having no record.
 		track01_time = PlayerPrefs.GetFloat("track01_time");

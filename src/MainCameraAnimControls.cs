@@ -353,6 +353,52 @@ public class MainCameraAnimControls : MonoBehaviour {
 		
 	}
 	
+	// The info panel's confirm button: pays for the item it shows when the player holds the price,
+	// then goes back as CancelConfirmUI does.
+	public void ConfirmPurchase () {
+		GameManager game = GameManager.Instance;
+		if(game.itemPurchase=="car"){
+			int price = int.Parse(game.carCostAmounts[localCarValue]);
+			// Priced as UpdatePurchaseButtonText shows it: cash for the first six cars, credits after.
+			bool inCash = localCarValue<6;
+			if((inCash ? game._pcash : game._credits) >= price){
+				game._carsUnlocked[localCarValue] = 1;
+				if(inCash){
+					newCashValue = game._pcash-price;
+					runCashCounter = true;
+				}else{
+					newCreditValue = game._credits-price;
+					runCreditCounter = true;
+				}
+				UpdatePurchaseButtonText();
+				game.SaveData();
+			}
+		}
+		if(game.itemPurchase=="driver"){
+			int price = int.Parse(game.driverCostAmounts[game.playerLevel]);
+			if(game._pcash >= price){
+				game._pDrivers++;
+				newCashValue = game._pcash-price;
+				runCashCounter = true;
+			}
+		}
+		string[] upgradeCosts = null;
+		if(game.itemPurchase=="corner"){upgradeCosts = game.cornerCostAmounts;}
+		if(game.itemPurchase=="speed"){upgradeCosts = game.speedCostAmounts;}
+		if(game.itemPurchase=="accel"){upgradeCosts = game.accelCostAmounts;}
+		if(game.itemPurchase=="brake"){upgradeCosts = game.brakeCostAmounts;}
+		if(upgradeCosts != null){
+			int price = int.Parse(upgradeCosts[game.UpgradeItemCount]);
+			if(game._pcash >= price){
+				newUpgradeValue = game.UpgradeItemCount + 1;
+				runUpgradeCounter = true;
+				newCashValue = game._pcash-price;
+				runCashCounter = true;
+			}
+		}
+		CancelConfirmUI();
+	}
+	
 	void CofirmUpgrade0(){ConfirmUpgradeItem(0);}
 	void CofirmUpgrade1(){ConfirmUpgradeItem(1);}
 	void CofirmUpgrade2(){ConfirmUpgradeItem(2);}

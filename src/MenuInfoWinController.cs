@@ -189,6 +189,8 @@ InitUI();
 		public void InitUI(){
 		
 		  string s =  GameManager.Instance.itemPurchase;
+		  // The slot picked in the upgrade grid (ConfirmUpgradeItem) is the one shown.
+		  UpgradeItemCount = GameManager.Instance.UpgradeItemCount;
 		  
 		  int index = GameManager.Instance._carIndex;
 		
@@ -203,8 +205,6 @@ InitUI();
 		// The four checks are independent ifs, but the strings are distinct so at most one branch
 		// runs.
 		if(s == "corner"){
-		// Copies the selected slot into GameManager so the later purchase step knows which upgrade
-		// was confirmed.
 		GameManager.Instance.UpgradeItemCount = UpgradeItemCount;
 		infoTitle.text = tireNameArray[UpgradeItemCount];
 		// Tire description uses the name array here, so tireDescArray is never read.

@@ -174,7 +174,11 @@ public class StartGame : MonoBehaviour
 
 	public void ReturnMenu ()
 	{
-		
+		// Pressed from the pause panel: time runs again, as the menus count in scaled time.
+		Time.timeScale = 1f;
+		GameManager.Instance.loadScene = "MainMenu";
+		GameManager.Instance.SaveData();
+		Application.LoadLevel("Loading_Scene");
 	}
 	
 	public void LoadLevel ()

@@ -26,5 +26,43 @@ public abstract class GameTest : IDisposable
 
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 
+	protected static GameManager Game { get { return GameManager.Instance; } }
+
+	protected static void Save(float cash, float credits, float drivers)
+	{
+		PlayerPrefs.SetFloat("_pcash", cash);
+		PlayerPrefs.SetFloat("_credits", credits);
+		PlayerPrefs.SetFloat("_pDrivers", drivers);
+		PlayerPrefs.SetInt("playerLevel", 1);
+	}
+
+	protected static MainCameraAnimControls Garage()
+	{
+		Levels.Build("TrackSelectNew");
+		Engine.Frame(0.1f);
+		return Find("MainCamera(3D)").GetComponent<MainCameraAnimControls>();
+	}
+
+	protected static StartGame Race(bool started = true)
+	{
+		Levels.Build("track_01");
+		Engine.Frame(0.1f);
+		StartGame starter = Find("GameStarter").GetComponent<StartGame>();
+		if (started) starter.SendMessage("StartButtonPressed");
+		if (started) Levels.Frames(4.1f);
+		return starter;
+	}
+
+	/// <summary>What the game prints while act runs.</summary>
+	protected static string Output(Action act)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { act(); }
+		finally { Console.SetOut(console); }
+		return output.ToString();
+	}
+
 	protected static string Text(string label) { return Find(label).GetComponent<UILabel>().text; }
 }

@@ -113,6 +113,10 @@ namespace ThunderRun3D
 			Debug.Log("ResetGame Pressed " + isDown);
 			if (!isDown)
 			{
+				// The rows read GameController, so it reads the cleared records back first.
+				GameManager.Instance.ResetData();
+				GameController.instance.LoadStats();
+				this.UpdateHighScoreData();
 			}
 		}
 
