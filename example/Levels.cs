@@ -35,14 +35,15 @@ public static class Levels
 	/// <summary>Activates what was built, in order; prefabs stay inactive, as the pool copies them.</summary>
 	public static void Activate()
 	{
-		foreach (GameObject go in building) if (!go.name.StartsWith("Prefab(")) go.SetActive(true);
+		building.RemoveAll(go => go.name.StartsWith("Prefab("));
+		Engine.Activate(building);
 		building.Clear();
 	}
 
 	/// <summary>Runs frames of dt seconds for the given time.</summary>
 	public static void Frames(float seconds, float dt = 0.1f)
 	{
-		for (float t = 0; t < seconds - dt / 2; t += dt) Engine.Frame(dt);
+		for (int i = (int)System.Math.Round(seconds / dt); i > 0; i--) Engine.Frame(dt);
 	}
 
 	/// <summary>A touch on a UI button and its release, as the UI sends them to an enabled collider.</summary>

@@ -49,7 +49,7 @@ public abstract class GameTest : IDisposable
 		Engine.Frame(0.1f);
 		StartGame starter = Find("GameStarter").GetComponent<StartGame>();
 		if (started) starter.SendMessage("StartButtonPressed");
-		if (started) Levels.Frames(4.1f);
+		if (started) Levels.Frames(4.5f);
 		return starter;
 	}
 

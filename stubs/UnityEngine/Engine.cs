@@ -84,6 +84,14 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
+		/// <summary>HOST: activates a new level's objects as a loaded level is: all are active before the first Awake.</summary>
+		public static void Activate(List<GameObject> level)
+		{
+			foreach (GameObject go in level) go.activeSelf = true;
+			foreach (GameObject go in level)
+				if (go.activeInHierarchy) foreach (Component c in go.components.ToArray()) Awaken(c);
+		}
+
 		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
 
 		static List<MonoBehaviour> Running()
