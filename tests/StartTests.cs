@@ -20,3 +20,56 @@ public class StartTests : GameTest
 		Assert.Equal(2f, controller.FixAcceleration(new Vector3(1, 2, 3)).y, 3);
 	}
 }
+
+public class SavedProgressTests : GameTest
+{
+	[Fact]
+	public void ProgressSurvivesAQuitAndANewRunAndResetGivesTheStartingProfile()
+	{
+		GameManager game = Game;
+		game._pcash = 1234;
+		game._credits = 56;
+		game._pDrivers = 2;
+		game._carsUnlocked[4] = 1;
+		game.speedBought[4] = 3;
+		game.track05_time = 61.5f;
+		game.track05_place = 2;
+		game.loadScene = "track_05";
+		game.SaveData();
+		Application.Quit();
+		Engine.Reset(prefsFile);
+		GameManager next = Game;
+		Assert.NotSame(game, next);
+		next.LoadData();
+		Assert.Equal(1234, next._pcash);
+		Assert.Equal(56, next._credits);
+		Assert.Equal(2, next._pDrivers);
+		Assert.Equal(1, next._carsUnlocked[4]);
+		Assert.Equal(3, next.speedBought[4]);
+		Assert.Equal(61.5f, next.track05_time);
+		Assert.Equal(2, next.track05_place);
+		Assert.Equal("track_05", next.loadScene);
+		next.ResetData();
+		Assert.Equal(3, next._pDrivers);
+		Assert.Equal(50000, next._pcash);
+		Assert.Equal(420, next._credits);
+		Assert.Equal(1, next.playerLevel);
+		Assert.Equal(4, next.track05_place);
+		Assert.Equal(0, next.track05_time);
+		Assert.Equal(50000, PlayerPrefs.GetFloat("_pcash"));
+	}
+
+	[Fact]
+	public void ARaceRecordSurvivesAQuitWhileTheBootControllerHoldsAnOlderOne()
+	{
+		Levels.Boot();
+		Levels.Frames(2.2f);
+		Game.track01_time = 42;
+		Game.track01_place = 1;
+		Game.SaveData();
+		Application.Quit();
+		Engine.Reset(prefsFile);
+		Assert.Equal(42, PlayerPrefs.GetFloat("track01_time"));
+		Assert.Equal(1, PlayerPrefs.GetInt("track01_place"));
+	}
+}

@@ -89,7 +89,8 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in level) go.activeSelf = true;
 			foreach (GameObject go in level)
-				if (go.activeInHierarchy) foreach (Component c in go.components.ToArray()) Awaken(c);
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components.ToArray()) if (!(c is MonoBehaviour b && b.awoken)) Awaken(c);
 		}
 
 		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
