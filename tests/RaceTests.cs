@@ -383,8 +383,9 @@ public class RaceTests : GameTest
 		Engine.Frame(0.1f);
 		Find("GameStarter").SendMessage("StartButtonPressed");
 		Levels.Frames(4.5f);
+		Thread.Sleep(5);
 		Game.CompleteRace();
-		Assert.InRange(PlayerPrefs.GetFloat("track01_time"), 0.00001f, 10);
+		Assert.InRange(PlayerPrefs.GetFloat("track01_time"), 0.001f, 10);
 	}
 
 	[Fact]
