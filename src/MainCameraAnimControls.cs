@@ -357,43 +357,35 @@ public class MainCameraAnimControls : MonoBehaviour {
 	// then goes back as CancelConfirmUI does.
 	public void ConfirmPurchase () {
 		GameManager game = GameManager.Instance;
-		if(game.itemPurchase=="car"){
-			int price = int.Parse(game.carCostAmounts[localCarValue]);
-			// Priced as UpdatePurchaseButtonText shows it: cash for the first six cars, credits after.
-			bool inCash = localCarValue<6;
-			if((inCash ? game._pcash : game._credits) >= price){
+		string item = game.itemPurchase;
+		string[] upgradeCosts = null;
+		if(item=="corner"){upgradeCosts = game.cornerCostAmounts;}
+		if(item=="speed"){upgradeCosts = game.speedCostAmounts;}
+		if(item=="accel"){upgradeCosts = game.accelCostAmounts;}
+		if(item=="brake"){upgradeCosts = game.brakeCostAmounts;}
+		string price = null;
+		if(item=="car"){price = game.carCostAmounts[localCarValue];}
+		if(item=="driver"){price = game.driverCostAmounts[game.playerLevel];}
+		if(upgradeCosts != null){price = upgradeCosts[game.UpgradeItemCount];}
+		// Priced as UpdatePurchaseButtonText shows it: cars after the first six cost credits.
+		bool inCredits = item=="car" && localCarValue>=6;
+		if(price != null && (inCredits ? game._credits : game._pcash) >= int.Parse(price)){
+			if(inCredits){
+				newCreditValue = game._credits-int.Parse(price);
+				runCreditCounter = true;
+			}else{
+				newCashValue = game._pcash-int.Parse(price);
+				runCashCounter = true;
+			}
+			if(item=="car"){
 				game._carsUnlocked[localCarValue] = 1;
-				if(inCash){
-					newCashValue = game._pcash-price;
-					runCashCounter = true;
-				}else{
-					newCreditValue = game._credits-price;
-					runCreditCounter = true;
-				}
 				UpdatePurchaseButtonText();
 				game.SaveData();
 			}
-		}
-		if(game.itemPurchase=="driver"){
-			int price = int.Parse(game.driverCostAmounts[game.playerLevel]);
-			if(game._pcash >= price){
-				game._pDrivers++;
-				newCashValue = game._pcash-price;
-				runCashCounter = true;
-			}
-		}
-		string[] upgradeCosts = null;
-		if(game.itemPurchase=="corner"){upgradeCosts = game.cornerCostAmounts;}
-		if(game.itemPurchase=="speed"){upgradeCosts = game.speedCostAmounts;}
-		if(game.itemPurchase=="accel"){upgradeCosts = game.accelCostAmounts;}
-		if(game.itemPurchase=="brake"){upgradeCosts = game.brakeCostAmounts;}
-		if(upgradeCosts != null){
-			int price = int.Parse(upgradeCosts[game.UpgradeItemCount]);
-			if(game._pcash >= price){
+			if(item=="driver"){game._pDrivers++;}
+			if(upgradeCosts != null){
 				newUpgradeValue = game.UpgradeItemCount + 1;
 				runUpgradeCounter = true;
-				newCashValue = game._pcash-price;
-				runCashCounter = true;
 			}
 		}
 		CancelConfirmUI();

@@ -379,10 +379,7 @@ public class RaceTests : GameTest
 		Assert.Equal(0.0001f, PlayerPrefs.GetFloat("track01_lap"));
 		Assert.Equal(1, PlayerPrefs.GetInt("track01_place"));
 		PlayerPrefs.SetFloat("track01_time", 1000);
-		Levels.Build("track_01");
-		Engine.Frame(0.1f);
-		Find("GameStarter").SendMessage("StartButtonPressed");
-		Levels.Frames(4.5f);
+		Race();
 		Thread.Sleep(5);
 		Game.CompleteRace();
 		Assert.InRange(PlayerPrefs.GetFloat("track01_time"), 0.001f, 10);
