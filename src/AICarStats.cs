@@ -8,7 +8,7 @@ public class AICarStats : MonoBehaviour {
 	
 	void Start ()
 	{
-		activeWayPoint = WayPoint.start;
+		activeWayPoint = WayPoint.start.next;
 	}
 	
 	// Update is called once per frame

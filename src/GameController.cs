@@ -106,21 +106,6 @@ public class GameController : MonoBehaviour {
 		}
 
 		CalibrateAccelerometer();
-		
-		//Base all tracks as playerFinalPosition 4 
-		if (playerFinalPosition == 0)
-		{
-			track01_place = 4;
-			track02_place = 4;
-			track03_place = 4;
-			track04_place = 4;
-			track05_place = 4;
-			track06_place = 4;
-			track07_place = 4;
-			track08_place = 4;
-			track09_place = 4;
-			track10_place = 4;	
-		}
 
 	}
 

@@ -556,9 +556,6 @@ public class GameManager : MonoBehaviour {
     /// Cleanup instance reference to GameManager object on destroy
     /// </summary>
 	void OnApplicationQuit() {
-		// Saved last, after the GameController that has been kept since the boot level, so the
-		// records of this run's races are not overwritten by its older copy.
-		SaveData();
 		// With the reference cleared, any access after quit runs the lookup again and may create a
 		// new GameManager object.
 		instance = null;
@@ -869,7 +866,10 @@ public class GameManager : MonoBehaviour {
 			track10_lap = bestLap;
 			track10_place = playerFinalPosition;
 		}
+		// The sensitivity is the controller's, and the controller reads the saved records back.
+		accelmult = GameController.instance.accelmult;
 		SaveData();
+		GameController.instance.LoadStats();
 		StartCoroutine(ReachedGoal());
 	}
 	

@@ -500,6 +500,7 @@ public class MainCameraAnimControls : MonoBehaviour {
 			// Upgrade levels stop at 6; a larger target is set straight to 6.
 			if(newUpgradeValue >6){
 				GameManager.Instance.cornerBought[localCarValue] = 6;	
+				runUpgradeCounter = false;
 			}else if(newUpgradeValue >= GameManager.Instance.cornerBought[localCarValue]){
 			 	// The level rises by 1 per second until it passes the target, then it is set to
 			 	// the target exactly.
@@ -526,6 +527,7 @@ public class MainCameraAnimControls : MonoBehaviour {
 		if(GameManager.Instance.itemPurchase == "brake"){
 			if(newUpgradeValue >6){
 				GameManager.Instance.breakBought[localCarValue] = 6;	
+				runUpgradeCounter = false;
 			}else if(newUpgradeValue >= GameManager.Instance.breakBought[localCarValue]){
 			 	GameManager.Instance.breakBought[localCarValue]= GameManager.Instance.breakBought[localCarValue]+(Time.deltaTime*1.0f);
 				coinlooper= coinlooper+(100*Time.deltaTime);
@@ -544,6 +546,7 @@ public class MainCameraAnimControls : MonoBehaviour {
 			
 			if(newUpgradeValue >6){
 				GameManager.Instance.accelBought[localCarValue] = 6;	
+				runUpgradeCounter = false;
 			}else if(newUpgradeValue >= GameManager.Instance.accelBought[localCarValue]){
 			 	GameManager.Instance.accelBought[localCarValue]= GameManager.Instance.accelBought[localCarValue]+(Time.deltaTime*1.0f);
 				coinlooper= coinlooper+(100*Time.deltaTime);
@@ -562,6 +565,7 @@ public class MainCameraAnimControls : MonoBehaviour {
 			
 			if(newUpgradeValue >6){
 				GameManager.Instance.speedBought[localCarValue] = 6;	
+				runUpgradeCounter = false;
 			}else if(newUpgradeValue >= GameManager.Instance.speedBought[localCarValue]){
 			 	GameManager.Instance.speedBought[localCarValue]= GameManager.Instance.speedBought[localCarValue]+(Time.deltaTime*1.0f);
 				coinlooper= coinlooper+(100*Time.deltaTime);

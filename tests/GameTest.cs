@@ -43,10 +43,16 @@ public abstract class GameTest : IDisposable
 		return Find("MainCamera(3D)").GetComponent<MainCameraAnimControls>();
 	}
 
+	/// <summary>Track 1, loaded as the game loads it: after the boot level, whose controller stays.</summary>
 	protected static StartGame Race(bool started = true)
 	{
-		Levels.Build("track_01");
-		Engine.Frame(0.1f);
+		if (GameController.instance == null)
+		{
+			Levels.Boot();
+			Levels.Frames(2.1f);
+		}
+		Application.LoadLevel("track_01");
+		Levels.Frames(0.2f);
 		StartGame starter = Find("GameStarter").GetComponent<StartGame>();
 		if (started) starter.SendMessage("StartButtonPressed");
 		if (started) Levels.Frames(4.5f);

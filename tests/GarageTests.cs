@@ -114,6 +114,17 @@ public class GarageTests : GameTest
 		Assert.Equal(37300, Game._pcash);
 		Assert.Equal(3, Game.cornerBought[7]);
 		Assert.Equal(3, PlayerPrefs.GetFloat("cornerBought7"));
+
+		garage.SendMessage("ActivateUpgradeSpeed");
+		garage.SendMessage("CofirmUpgrade7");
+		garage.SendMessage("ConfirmPurchase");
+		Levels.Frames(4);
+		Assert.Equal(6, Game.speedBought[7]);
+		float cash = Game._pcash;
+		garage.SendMessage("ActivateUpgradeBrake");
+		Levels.Frames(1);
+		Assert.Equal(0, Game.breakBought[7]);
+		Assert.Equal(cash, Game._pcash);
 	}
 
 	[Fact]

@@ -155,11 +155,11 @@ public class RaceTests : GameTest
 		driver._nitroTime = 1;
 		Engine.Frame(0.1f);
 		Assert.InRange(driver.rigidbody.velocity.magnitude - speed, 2.9f, 3.01f);
-		Pass(ai, 1);
+		Pass(ai, 0, 2);
 		Assert.Equal(0, ai.GetComponent<AICarStats>().aiWayPoint);
-		Pass(ai, 0, 1);
+		Pass(ai, 1, 2);
 		Assert.Equal(2, ai.GetComponent<AICarStats>().aiWayPoint);
-		Assert.Same(Point(2), ai.GetComponent<AICarStats>().activeWayPoint);
+		Assert.Same(Point(3), ai.GetComponent<AICarStats>().activeWayPoint);
 	}
 
 	[Fact]
@@ -188,15 +188,14 @@ public class RaceTests : GameTest
 	{
 		Save(15000, 0, 3);
 		Race();
-		Pass(Car.gameObject, 1, 2);
-		Find("AICar1").GetComponent<AICarStats>().aiWayPoint = 2;
-		Engine.Frame(0.1f);
+		Pass(Car.gameObject, 0, 1, 2, 3, 0);
+		Pass(Find("AICar1"), 0, 1, 2, 3, 0);
 		Assert.Equal("1ST", Text("CurrentPlaceLabel"));
-		Find("AICar2").GetComponent<AICarStats>().aiWayPoint = 3;
+		Find("AICar2").GetComponent<AICarStats>().aiWayPoint = 5;
 		Engine.Frame(0.1f);
 		Assert.Equal("2ND", Text("CurrentPlaceLabel"));
-		Find("AICar1").GetComponent<AICarStats>().aiWayPoint = 3;
-		Find("AICar3").GetComponent<AICarStats>().aiWayPoint = 5;
+		Find("AICar1").GetComponent<AICarStats>().aiWayPoint = 5;
+		Find("AICar3").GetComponent<AICarStats>().aiWayPoint = 7;
 		Engine.Frame(0.1f);
 		Assert.Equal("4TH", Text("CurrentPlaceLabel"));
 		Assert.Equal(4, Game.playerCurPostion);
@@ -323,10 +322,12 @@ public class RaceTests : GameTest
 	{
 		Save(15000, 0, 3);
 		StartGame starter = Race();
+		GameController.instance.accelmult = 2.5f;
 		Find("AICar2").GetComponent<AICarStats>().aiWayPoint = 1;
 		Engine.Frame(0.1f);
 		Game.CompleteRace();
 		Assert.Equal(2, PlayerPrefs.GetInt("track01_place"));
+		Assert.Equal(2.5f, GameController.instance.accelmult);
 		Assert.True(PlayerPrefs.GetFloat("track01_time") > 0);
 		Levels.Frames(1.6f);
 		Assert.True(starter.cineCam.enabled && starter.cineCam.GetComponent<Animator>().GetBool("racefinished"));
@@ -341,6 +342,12 @@ public class RaceTests : GameTest
 		Engine.levelBuilder = null;
 		Levels.Frames(3);
 		Assert.Equal("TrackSelectNew", Engine.loadedLevel);
+		Application.LoadLevel("Settings");
+		Engine.Frame(0.1f);
+		Application.Quit();
+		Engine.Reset(prefsFile);
+		Assert.Equal(2, PlayerPrefs.GetInt("track01_place"));
+		Assert.Equal(2.5f, PlayerPrefs.GetFloat("accelmult"));
 	}
 
 	[Theory]

@@ -111,11 +111,17 @@ public class ScreenTests : GameTest
 	[Fact]
 	public void HighScoresShowARowPerTrackAndTheResetClearsThem()
 	{
-		GameController controller = Controller();
-		PlayerPrefs.SetFloat("track01_time", 12.5f);
-		PlayerPrefs.SetFloat("track01_lap", 6.25f);
-		PlayerPrefs.SetInt("track01_place", 1);
-		controller.LoadStats();
+		Save(15000, 0, 3);
+		Race();
+		GameController controller = GameController.instance;
+		controller.accelmult = 2.5f;
+		Find("PlayerPosition").SetActive(false);
+		Game.playerCurPostion = 2;
+		Thread.Sleep(20);
+		Game.CompleteRace();
+		Engine.levelBuilder = null;
+		Application.LoadLevel("HighScore");
+		Engine.Frame(0.1f);
 		ThunderRun3D.HighScoreScreen scores = Levels.Make("HighScore").AddComponent<ThunderRun3D.HighScoreScreen>();
 		scores.m_bestTimesPrefab = Levels.Make("Row(Time)").AddComponent<UILabel>();
 		scores.m_posPrefab = Levels.Make("Row(Place)").AddComponent<UILabel>();
@@ -128,15 +134,17 @@ public class ScreenTests : GameTest
 		Engine.Frame(0.1f);
 		UILabel[] rows = scores.GetComponentsInChildren<UILabel>();
 		Assert.Equal(30, rows.Length);
-		Assert.Equal(new[] { "12.500", "1", "6.250", "0.000", "0", "0.000" }, new[] { rows[0].text, rows[1].text, rows[2].text, rows[3].text, rows[4].text, rows[5].text });
+		Assert.Equal(new[] { controller.track01_time.ToString("0.000"), "2" }, new[] { rows[0].text, rows[1].text });
+		Assert.NotEqual("0.000", rows[0].text);
 		Assert.Equal(0.5f - 2 * 0.035f, rows[6].GetComponent<UIAnchor>().relativeOffset.y, 4);
 		Levels.Press(scores.m_resetGameButton);
 		Assert.Equal("0.000", rows[0].text);
 		Assert.Equal("4", rows[4].text);
 		Assert.Equal(50000, PlayerPrefs.GetFloat("_pcash"));
+		Assert.Equal(2.5f, controller.accelmult);
 		scores.m_mainMenuButton.SendMessage("OnPress", true);
 		Engine.Frame(0.1f);
-		Assert.Null(Engine.loadedLevel);
+		Assert.Equal("HighScore", Engine.loadedLevel);
 		Levels.Press(scores.m_mainMenuButton);
 		Engine.Frame(0.1f);
 		Assert.Equal("MainMenu", Engine.loadedLevel);

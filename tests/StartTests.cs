@@ -33,11 +33,15 @@ public class SavedProgressTests : GameTest
 		game._carsUnlocked[4] = 1;
 		game.speedBought[4] = 3;
 		game.track05_time = 61.5f;
+		game.track01_place = 1;
 		game.track05_place = 2;
 		game.loadScene = "track_05";
 		game.SaveData();
 		Application.Quit();
 		Engine.Reset(prefsFile);
+		Levels.Boot();
+		Levels.Frames(2.1f);
+		Assert.Equal(new[] { 1, 2 }, new[] { GameController.instance.track01_place, GameController.instance.track05_place });
 		GameManager next = Game;
 		Assert.NotSame(game, next);
 		next.LoadData();
@@ -57,19 +61,5 @@ public class SavedProgressTests : GameTest
 		Assert.Equal(4, next.track05_place);
 		Assert.Equal(0, next.track05_time);
 		Assert.Equal(50000, PlayerPrefs.GetFloat("_pcash"));
-	}
-
-	[Fact]
-	public void ARaceRecordSurvivesAQuitWhileTheBootControllerHoldsAnOlderOne()
-	{
-		Levels.Boot();
-		Levels.Frames(2.2f);
-		Game.track01_time = 42;
-		Game.track01_place = 1;
-		Game.SaveData();
-		Application.Quit();
-		Engine.Reset(prefsFile);
-		Assert.Equal(42, PlayerPrefs.GetFloat("track01_time"));
-		Assert.Equal(1, PlayerPrefs.GetInt("track01_place"));
 	}
 }
