@@ -745,7 +745,10 @@ public class GameManager : MonoBehaviour {
 		track10_place = 4;
 		
   		// Saves at once, so the reset survives a restart even if no race follows.
+		// The sensitivity is the controller's, and the controller reads the cleared records back.
+		accelmult = GameController.instance.accelmult;
   		SaveData();	
+		GameController.instance.LoadStats();
 		
 	}
 	

@@ -15,6 +15,7 @@ public abstract class GameTest : IDisposable
 	{
 		File.Delete(prefsFile);
 		Engine.Reset(prefsFile);
+		GameController.instance = null;
 		Engine.levelBuilder = Levels.Build;
 	}
 

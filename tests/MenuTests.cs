@@ -5,8 +5,10 @@ public class MenuTests : GameTest
 {
 	static GameNavigation Menu()
 	{
-		Levels.Build("MainMenu");
-		Engine.Frame(0.1f);
+		Engine.levelBuilder = Levels.Build;
+		if (GameController.instance == null) Levels.Boot();
+		else Application.LoadLevel("MainMenu");
+		Levels.Frames(2.2f);
 		return Find("Navigation").GetComponent<GameNavigation>();
 	}
 

@@ -61,5 +61,10 @@ public class SavedProgressTests : GameTest
 		Assert.Equal(4, next.track05_place);
 		Assert.Equal(0, next.track05_time);
 		Assert.Equal(50000, PlayerPrefs.GetFloat("_pcash"));
+		Application.Quit();
+		Engine.Reset(prefsFile);
+		Levels.Boot();
+		Levels.Frames(2.1f);
+		Assert.Equal(new[] { 4f, 0f }, new[] { GameController.instance.track05_place, GameController.instance.track05_time });
 	}
 }

@@ -114,9 +114,7 @@ namespace ThunderRun3D
 			if (!isDown)
 			{
 				// The rows read GameController, so it reads the cleared records back first.
-				GameManager.Instance.accelmult = GameController.instance.accelmult;
 				GameManager.Instance.ResetData();
-				GameController.instance.LoadStats();
 				this.UpdateHighScoreData();
 			}
 		}
