@@ -22,7 +22,7 @@ public class GearRot : MonoBehaviour
 
 	private void Update()
 	{
-		// X rotation adds to the Y rotation below, so with isXRot set both axes turn each frame.
+		// X rotation adds to the Z or Y rotation below, so with isXRot set both axes turn each frame.
 		if (this.isXRot)
 		{
 			if (!this.isReverse)
@@ -38,11 +38,11 @@ public class GearRot : MonoBehaviour
 		{
 			if (!this.isReverse)
 			{
-				base.transform.Rotate(0f, this.rotSpeed * Time.deltaTime, 0f);
+				base.transform.Rotate(0f, 0f, this.rotSpeed * Time.deltaTime);
 			}
 			else
 			{
-				base.transform.Rotate(0f, -this.rotSpeed * Time.deltaTime, 0f);
+				base.transform.Rotate(0f, 0f, -this.rotSpeed * Time.deltaTime);
 			}
 		}
 		else if (!this.isReverse)

@@ -271,6 +271,7 @@ public class MainCameraAnimControls : MonoBehaviour {
 	}
 	
 	void OrbitCamDeactivate (){
+		CancelInvoke("OrbitCamActivate");
 		maincamera.enabled = true;
 		camera2.enabled = false;
 	}

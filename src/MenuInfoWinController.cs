@@ -207,8 +207,7 @@ InitUI();
 		if(s == "corner"){
 		GameManager.Instance.UpgradeItemCount = UpgradeItemCount;
 		infoTitle.text = tireNameArray[UpgradeItemCount];
-		// Tire description uses the name array here, so tireDescArray is never read.
-		infoDescription.text = tireNameArray[UpgradeItemCount];
+		infoDescription.text = tireDescArray[UpgradeItemCount];
 		
 		mySprite.spriteName = tireIcons[UpgradeItemCount];
 		

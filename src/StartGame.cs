@@ -52,7 +52,7 @@ public class StartGame : MonoBehaviour
 	
 	void Awake ()
 	{
-		if(GameManager.Instance==null)
+		if(GameManager.Instance!=null)
 		{
 			GameManager.Instance.LoadData();
 		}
@@ -231,7 +231,7 @@ public class StartGame : MonoBehaviour
 	
 	/// <summary>
 	/// Picks the medal, label and target cash from the finishing position, disables all cars, waits
-	/// 2 seconds, counts the cash up for 5 seconds, then loads track select.
+	/// 2 seconds, counts the cash up for 5 seconds, pays what is left, then loads track select.
 	/// </summary>
 	public IEnumerator PlayReachedGoal ()
 	{
@@ -246,9 +246,9 @@ public class StartGame : MonoBehaviour
 		{
 			medalLabel.text="GOLD";
 			trophySprite.spriteName="trophy_gold";
-			winningsLabel.text="$5,000 CASH";
-			// First place pays the track's trackPrize entry, while the label always reads $5,000.
-			// The other places add fixed amounts.
+			winningsLabel.text="$"+GameManager.Instance.trackPrize[GameManager.Instance.tracknum].ToString("#,0")+" CASH";
+			// First place pays and shows the track's trackPrize entry. The other places add fixed
+			// amounts.
 			newCashValue = GameManager.Instance._pcash+GameManager.Instance.trackPrize[GameManager.Instance.tracknum];
 		}
 
@@ -319,6 +319,9 @@ public class StartGame : MonoBehaviour
 		
 		yield return new WaitForSeconds (5);
 		
+		// A prize above 5,000 is not counted up within the 5 seconds, so the rest is paid here.
+		GameManager.Instance._pcash = newCashValue;
+		GameManager.Instance.SaveData();
 		EndGame01UI.active = false;
 		Application.LoadLevel("TrackSelectNew");
 	}

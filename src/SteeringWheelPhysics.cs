@@ -436,8 +436,9 @@ public class SteeringWheelPhysics : MonoBehaviour
 	IEnumerator DisableSkids(float waitTime) {
 		yield return new WaitForSeconds(waitTime);
 		
-		SkidLB.renderer.enabled = true;
-		SkidRB.renderer.enabled = true;
+		// The marks stay shown when the car skids again before the wait ends.
+		SkidLB.renderer.enabled = isSkidding;
+		SkidRB.renderer.enabled = isSkidding;
 	}
 	
 	void ActivateNitroParticles()

@@ -24,7 +24,7 @@ public class TU_pickupSpawner : MonoBehaviour
 	{
 		SpawnTimeCount = delayBeforeStart;
 
-		if(GameManager.Instance==null)
+		if(GameManager.Instance!=null)
 		{
 			GameManager.Instance.LoadData();
 		}

@@ -49,13 +49,15 @@ public class PartsTests : GameTest
 	{
 		GearRot gear = Levels.Make("Gear").AddComponent<GearRot>();
 		gear.rotSpeed = 90;
+		gear.isYRot = true;
 		GearRot back = Levels.Make("Back").AddComponent<GearRot>();
 		back.rotSpeed = 90;
 		back.isReverse = true;
 		Levels.Activate();
 		Levels.Frames(1, 0.25f);
 		Assert.Equal(90f, gear.transform.eulerAngles.y, 2);
-		Assert.Equal(270f, back.transform.eulerAngles.y, 2);
+		Assert.Equal(270f, back.transform.eulerAngles.z, 2);
+		Assert.Equal(0f, back.transform.eulerAngles.y, 2);
 	}
 
 	[Fact]

@@ -136,6 +136,9 @@ public class RaceTests : GameTest
 		Assert.Equal(new Vector3(-1, 0, -1), car.SkidLB.transform.localPosition);
 		Assert.Equal("Squeal", car.audio1.clip.name);
 		Assert.True(car.transform.eulerAngles.y > heading + 1);
+		car.UpdateFromGUI(0, true, 0);
+		Levels.Frames(1.2f);
+		Assert.False(car.isSkidding || car.SkidLB.renderer.enabled);
 	}
 
 	[Fact]
@@ -368,6 +371,20 @@ public class RaceTests : GameTest
 		Levels.Frames(6);
 		Assert.Equal("TrackSelectNew", Engine.loadedLevel);
 		Assert.InRange(Game._pcash, cash - 200, cash + 100);
+	}
+
+	[Fact]
+	public void FirstPlaceOnALaterTrackPaysItsWholePrizeBeforeTheGarageLoads()
+	{
+		Save(15000, 0, 3);
+		PlayerPrefs.SetInt("tracknum", 5);
+		Race();
+		Find("PlayerPosition").SetActive(false);
+		Game.playerCurPostion = 1;
+		Game.CompleteRace();
+		Levels.Frames(10);
+		Assert.Equal("TrackSelectNew", Engine.loadedLevel);
+		Assert.Equal(23500, Game._pcash);
 	}
 
 	[Fact]

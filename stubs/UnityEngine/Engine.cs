@@ -221,6 +221,11 @@ namespace UnityEngine
 			routines.Add(new Routine { owner = owner, invoke = name, due = Time.time + seconds, frame = frameCount });
 		}
 
+		internal static void CancelInvoke(MonoBehaviour owner, string name)
+		{
+			routines.RemoveAll(r => r.owner == owner && r.invoke == name);
+		}
+
 		static void Resume(Routine r)
 		{
 			if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy)

@@ -192,6 +192,7 @@ namespace UnityEngine
 		public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
 
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
+		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 	}
 
 	public sealed class Transform : Component
