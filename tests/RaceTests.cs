@@ -354,13 +354,15 @@ public class RaceTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(1, 3, "GOLD", 20000)]
-	[InlineData(3, 3, "BRONZE", 16500)]
-	[InlineData(4, 3, "NONE", 16000)]
-	[InlineData(1, 0, "NONE", 15000)]
-	public void WinningsFollowThePlaceAndNoneWithNoDriversLeft(int place, int drivers, string medal, float cash)
+	[InlineData(0, 1, 3, "GOLD", 20000)]
+	[InlineData(0, 3, 3, "BRONZE", 16500)]
+	[InlineData(0, 4, 3, "NONE", 16000)]
+	[InlineData(0, 1, 0, "NONE", 15000)]
+	[InlineData(5, 1, 3, "GOLD", 23500)]
+	public void WinningsFollowThePlaceAndNoneWithNoDriversLeft(int track, int place, int drivers, string medal, float cash)
 	{
 		Save(15000, 0, drivers);
+		PlayerPrefs.SetInt("tracknum", track);
 		Race();
 		Find("PlayerPosition").SetActive(false);
 		Game.playerCurPostion = place;
@@ -370,21 +372,7 @@ public class RaceTests : GameTest
 		Assert.Equal(drivers == 0 ? "FAILED" : "COMPLETED", Text("Label(Race)"));
 		Levels.Frames(6);
 		Assert.Equal("TrackSelectNew", Engine.loadedLevel);
-		Assert.InRange(Game._pcash, cash - 200, cash + 100);
-	}
-
-	[Fact]
-	public void FirstPlaceOnALaterTrackPaysItsWholePrizeBeforeTheGarageLoads()
-	{
-		Save(15000, 0, 3);
-		PlayerPrefs.SetInt("tracknum", 5);
-		Race();
-		Find("PlayerPosition").SetActive(false);
-		Game.playerCurPostion = 1;
-		Game.CompleteRace();
-		Levels.Frames(10);
-		Assert.Equal("TrackSelectNew", Engine.loadedLevel);
-		Assert.Equal(23500, Game._pcash);
+		Assert.Equal(cash, Game._pcash);
 	}
 
 	[Fact]
