@@ -70,48 +70,48 @@ public class TrackSelect : MonoBehaviour
 	private void trackCounterArray()
 	{
 		// Index i holds track i+1. The order must match trophytex01 to trophytex10 below.
-		int[] array = new int[10];
-		Texture[] array2 = new Texture[10];
-		array[0] = GameController.instance.track01_place;
-		array[1] = GameController.instance.track02_place;
-		array[2] = GameController.instance.track03_place;
-		array[3] = GameController.instance.track04_place;
-		array[4] = GameController.instance.track05_place;
-		array[5] = GameController.instance.track06_place;
-		array[6] = GameController.instance.track07_place;
-		array[7] = GameController.instance.track08_place;
-		array[8] = GameController.instance.track09_place;
-		array[9] = GameController.instance.track10_place;
+		int[] places = new int[10];
+		Texture[] trophies = new Texture[10];
+		places[0] = GameController.instance.track01_place;
+		places[1] = GameController.instance.track02_place;
+		places[2] = GameController.instance.track03_place;
+		places[3] = GameController.instance.track04_place;
+		places[4] = GameController.instance.track05_place;
+		places[5] = GameController.instance.track06_place;
+		places[6] = GameController.instance.track07_place;
+		places[7] = GameController.instance.track08_place;
+		places[8] = GameController.instance.track09_place;
+		places[9] = GameController.instance.track10_place;
 		// This runs only from Start, so trophies do not change while the screen stays open.
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < places.Length; i++)
 		{
-			if (array[i] == 1)
+			if (places[i] == 1)
 			{
-				array2[i] = this.trophyGold;
+				trophies[i] = this.trophyGold;
 			}
-			if (array[i] == 2)
+			if (places[i] == 2)
 			{
-				array2[i] = this.trophySilver;
+				trophies[i] = this.trophySilver;
 			}
-			if (array[i] == 3)
+			if (places[i] == 3)
 			{
-				array2[i] = this.trophyBronze;
+				trophies[i] = this.trophyBronze;
 			}
-			if (array[i] == 4)
+			if (places[i] == 4)
 			{
-				array2[i] = null;
+				trophies[i] = null;
 			}
 		}
-		this.trophytex01 = array2[0];
-		this.trophytex02 = array2[1];
-		this.trophytex03 = array2[2];
-		this.trophytex04 = array2[3];
-		this.trophytex05 = array2[4];
-		this.trophytex06 = array2[5];
-		this.trophytex07 = array2[6];
-		this.trophytex08 = array2[7];
-		this.trophytex09 = array2[8];
-		this.trophytex10 = array2[9];
+		this.trophytex01 = trophies[0];
+		this.trophytex02 = trophies[1];
+		this.trophytex03 = trophies[2];
+		this.trophytex04 = trophies[3];
+		this.trophytex05 = trophies[4];
+		this.trophytex06 = trophies[5];
+		this.trophytex07 = trophies[6];
+		this.trophytex08 = trophies[7];
+		this.trophytex09 = trophies[8];
+		this.trophytex10 = trophies[9];
 	}
 
 	private void OnGUI()

@@ -26,34 +26,34 @@ namespace ThunderRun3D
 			// m_offsetBetweenEntries, so row 3 (i = 2) sits 0.07 below the prefab.
 			for (int i = 0; i < this.m_numTracks; i++)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(this.m_bestTimesPrefab.gameObject) as GameObject;
-				UIAnchor component = gameObject.GetComponent<UIAnchor>();
-				UILabel component2 = gameObject.GetComponent<UILabel>();
-				component.relativeOffset.y -= (float)i * this.m_offsetBetweenEntries;
-				gameObject.transform.parent = base.transform;
+				GameObject timeRow = UnityEngine.Object.Instantiate(this.m_bestTimesPrefab.gameObject) as GameObject;
+				UIAnchor timeAnchor = timeRow.GetComponent<UIAnchor>();
+				UILabel timeLabel = timeRow.GetComponent<UILabel>();
+				timeAnchor.relativeOffset.y -= i * this.m_offsetBetweenEntries;
+				timeRow.transform.parent = base.transform;
 				// Scale is set after reparenting because assigning a parent keeps world scale and
 				// rewrites localScale.
-				gameObject.transform.localScale = new Vector3(30f, 30f, 30f);
+				timeRow.transform.localScale = new Vector3(30f, 30f, 30f);
 				// These texts are placeholders. UpdateHighScoreData overwrites all three lists
 				// once the loop ends.
-				component2.text = "Track [ff0000]" + (i + 1);
-				this.m_bestTimesList.Add(component2);
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(this.m_posPrefab.gameObject) as GameObject;
-				UIAnchor component3 = gameObject2.GetComponent<UIAnchor>();
-				UILabel component4 = gameObject2.GetComponent<UILabel>();
-				component3.relativeOffset.y -= (float)i * this.m_offsetBetweenEntries;
-				gameObject2.transform.parent = base.transform;
-				gameObject2.transform.localScale = new Vector3(30f, 30f, 30f);
-				component4.text = (i + 1).ToString();
-				this.m_posList.Add(component4);
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(this.m_lapPrefab.gameObject) as GameObject;
-				UIAnchor component5 = gameObject3.GetComponent<UIAnchor>();
-				UILabel component6 = gameObject3.GetComponent<UILabel>();
-				component5.relativeOffset.y -= (float)i * this.m_offsetBetweenEntries;
-				gameObject3.transform.parent = base.transform;
-				gameObject3.transform.localScale = new Vector3(30f, 30f, 30f);
-				component6.text = "0" + (i + 1) + ":12:49";
-				this.m_lapList.Add(component6);
+				timeLabel.text = "Track [ff0000]" + (i + 1);
+				this.m_bestTimesList.Add(timeLabel);
+				GameObject posRow = UnityEngine.Object.Instantiate(this.m_posPrefab.gameObject) as GameObject;
+				UIAnchor posAnchor = posRow.GetComponent<UIAnchor>();
+				UILabel posLabel = posRow.GetComponent<UILabel>();
+				posAnchor.relativeOffset.y -= i * this.m_offsetBetweenEntries;
+				posRow.transform.parent = base.transform;
+				posRow.transform.localScale = new Vector3(30f, 30f, 30f);
+				posLabel.text = (i + 1).ToString();
+				this.m_posList.Add(posLabel);
+				GameObject lapRow = UnityEngine.Object.Instantiate(this.m_lapPrefab.gameObject) as GameObject;
+				UIAnchor lapAnchor = lapRow.GetComponent<UIAnchor>();
+				UILabel lapLabel = lapRow.GetComponent<UILabel>();
+				lapAnchor.relativeOffset.y -= i * this.m_offsetBetweenEntries;
+				lapRow.transform.parent = base.transform;
+				lapRow.transform.localScale = new Vector3(30f, 30f, 30f);
+				lapLabel.text = "0" + (i + 1) + ":12:49";
+				this.m_lapList.Add(lapLabel);
 			}
 			// This must run after the loop. It indexes entries 0 to 9 directly, so it needs
 			// m_numTracks to be at least 10.

@@ -42,89 +42,89 @@ namespace ThunderRun3D
 		/// </summary>
 		private void UpdateTracks()
 		{
-			int[] array = new int[10];
+			int[] places = new int[10];
 			// Buttons and placings share an index, and index i is track i+1.
-			GameObject[] array2 = new GameObject[10];
-			array2[0] = this.m_track1Button;
-			array2[1] = this.m_track2Button;
-			array2[2] = this.m_track3Button;
-			array2[3] = this.m_track4Button;
-			array2[4] = this.m_track5Button;
-			array2[5] = this.m_track6Button;
-			array2[6] = this.m_track7Button;
-			array2[7] = this.m_track8Button;
-			array2[8] = this.m_track9Button;
-			array2[9] = this.m_track10Button;
-			array[0] = GameManager.Instance.track01_place;
-			array[1] = GameManager.Instance.track02_place;
-			array[2] = GameManager.Instance.track03_place;
-			array[3] = GameManager.Instance.track04_place;
-			array[4] = GameManager.Instance.track05_place;
-			array[5] = GameManager.Instance.track06_place;
-			array[6] = GameManager.Instance.track07_place;
-			array[7] = GameManager.Instance.track08_place;
-			array[8] = GameManager.Instance.track09_place;
-			array[9] = GameManager.Instance.track10_place;
-			for (int i = 0; i < array.Length; i++)
+			GameObject[] trackButtons = new GameObject[10];
+			trackButtons[0] = this.m_track1Button;
+			trackButtons[1] = this.m_track2Button;
+			trackButtons[2] = this.m_track3Button;
+			trackButtons[3] = this.m_track4Button;
+			trackButtons[4] = this.m_track5Button;
+			trackButtons[5] = this.m_track6Button;
+			trackButtons[6] = this.m_track7Button;
+			trackButtons[7] = this.m_track8Button;
+			trackButtons[8] = this.m_track9Button;
+			trackButtons[9] = this.m_track10Button;
+			places[0] = GameManager.Instance.track01_place;
+			places[1] = GameManager.Instance.track02_place;
+			places[2] = GameManager.Instance.track03_place;
+			places[3] = GameManager.Instance.track04_place;
+			places[4] = GameManager.Instance.track05_place;
+			places[5] = GameManager.Instance.track06_place;
+			places[6] = GameManager.Instance.track07_place;
+			places[7] = GameManager.Instance.track08_place;
+			places[8] = GameManager.Instance.track09_place;
+			places[9] = GameManager.Instance.track10_place;
+			for (int i = 0; i < places.Length; i++)
 			{
 				// Placings other than 1 to 3 keep the empty name, which hides the trophy below.
 				string spriteName = string.Empty;
-				if (array[i] == 1)
+				if (places[i] == 1)
 				{
 					spriteName = "trophy_gold";
 				}
-				if (array[i] == 2)
+				if (places[i] == 2)
 				{
 					spriteName = "trophy_silver";
 				}
-				if (array[i] == 3)
+				if (places[i] == 3)
 				{
 					spriteName = "trophy_bronze";
 				}
-				GameObject gameObject = array2[i].transform.FindChild("Trophy").gameObject;
-				UISprite component = gameObject.GetComponent<UISprite>();
-				component.spriteName = spriteName;
-				GameObject gameObject2 = array2[i].transform.FindChild("Corner").gameObject;
-				UISprite component2 = gameObject2.GetComponent<UISprite>();
+				GameObject trophy = trackButtons[i].transform.FindChild("Trophy").gameObject;
+				UISprite trophySprite = trophy.GetComponent<UISprite>();
+				trophySprite.spriteName = spriteName;
+				GameObject corner = trackButtons[i].transform.FindChild("Corner").gameObject;
+				UISprite cornerSprite = corner.GetComponent<UISprite>();
 				// With no trophy, the corner is tinted blue (0.1, 0.5, 0.9). With a trophy, it is
 				// reset to white.
-				if (component.spriteName == string.Empty)
+				if (trophySprite.spriteName == string.Empty)
 				{
-					NGUITools.SetActive(gameObject, false);
-					component2.color = new Color(0.1f, 0.5f, 0.9f, 1f);
+					NGUITools.SetActive(trophy, false);
+					cornerSprite.color = new Color(0.1f, 0.5f, 0.9f, 1f);
 				}
 				else
 				{
-					NGUITools.SetActive(gameObject, true);
-					component2.color = new Color(1f, 1f, 1f, 1f);
+					NGUITools.SetActive(trophy, true);
+					cornerSprite.color = new Color(1f, 1f, 1f, 1f);
 				}
-				GameObject gameObject3 = array2[i].transform.FindChild("UILabel(new)").gameObject;
-				UILabel component3 = gameObject3.GetComponent<UILabel>();
+				GameObject newLabelObject = trackButtons[i].transform.FindChild("UILabel(new)").gameObject;
+				UILabel newLabel = newLabelObject.GetComponent<UILabel>();
 				// NEW shows for any placing of 4 or more. A placing of 0 shows neither a trophy
 				// nor NEW.
-				if (array[i] >= 4)
+				if (places[i] >= 4)
 				{
-					component3.text = "NEW";
+					newLabel.text = "NEW";
 				}
 				else
 				{
-					component3.text = string.Empty;
+					newLabel.text = string.Empty;
 				}
 				// All locked tracks share the "Tracks02_off" background.
-				string spriteName2 = "Tracks02_off";
-				UIButton component4 = array2[i].GetComponent<UIButton>();
+				string backgroundName = "Tracks02_off";
+				UIButton button = trackButtons[i].GetComponent<UIButton>();
 				// The collider starts off, so a locked track ignores touches.
-				component4.collider.enabled = false;
-				// i == 0 is tested first, so array[i - 1] is never read at -1. Track i+1 unlocks
+				button.collider.enabled = false;
+				// i == 0 is tested first, so places[i - 1] is never read at -1. Track i+1 unlocks
 				// on gold for track i; i = 2 gives "Tracks03_on".
-				if (i == 0 || array[i - 1] == 1)
+				if (i == 0 || places[i - 1] == 1)
 				{
-					spriteName2 = "Tracks" + (i + 1).ToString("00") + "_on";
-					component4.collider.enabled = true;
+					backgroundName = "Tracks" + (i + 1).ToString("00") + "_on";
+					button.collider.enabled = true;
 				}
-				GameObject gameObject4 = array2[i].transform.FindChild("Background").gameObject;
-				UISprite component5 = gameObject4.GetComponent<UISprite>();
-				component5.spriteName = spriteName2;
+				GameObject background = trackButtons[i].transform.FindChild("Background").gameObject;
+				UISprite backgroundSprite = background.GetComponent<UISprite>();
+				backgroundSprite.spriteName = backgroundName;
 			}
 		}
 
@@ -134,7 +134,6 @@ namespace ThunderRun3D
 
 		private void OnTrack1Pressed(GameObject sender, bool isDown)
 		{
-			UIButton component = sender.GetComponent<UIButton>();
 			// With _pDrivers at zero or below, the driver confirmation opens on press and again on
 			// release, and no track loads.
 			if (GameManager.Instance._pDrivers > 0f)
@@ -158,7 +157,6 @@ namespace ThunderRun3D
 
 		private void OnTrack2Pressed(GameObject sender, bool isDown)
 		{
-			UIButton component = sender.GetComponent<UIButton>();
 			if (GameManager.Instance._pDrivers > 0f)
 			{
 				if (!isDown)
