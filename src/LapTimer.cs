@@ -9,14 +9,13 @@ public float tracknum;
 		
 		// Reads the label every frame, and the text is only updated while the race is running with
 		// positive elapsed time.
-		UILabel TimeL = this.gameObject.GetComponent<UILabel>() as UILabel;
-		double timetmp = GameManager.Instance.GetElapsedTimeSecs();
-		float  tmptime = (float)timetmp;
+		UILabel TimeL = this.gameObject.GetComponent<UILabel>();
+		float  elapsedTime = (float)GameManager.Instance.GetElapsedTimeSecs();
 		
 		
-		if(tmptime>0 && GameManager.Instance.running){
+		if(elapsedTime>0 && GameManager.Instance.running){
 			// Three decimals: 65.4321 s is shown as "65.432" and is not split into minutes.
-			TimeL.text = tmptime.ToString("0.000");
+			TimeL.text = elapsedTime.ToString("0.000");
 		}
 		
 	}

@@ -48,14 +48,14 @@ public class TU_pickupSpawner : MonoBehaviour
 			// number alive at once.
 			if (ItemCount < MaximumItems)
 			{
-				SpawnTimeCount = UnityEngine.Random.Range((float)MinMaxDelay.x, (float)MinMaxDelay.y);
+				SpawnTimeCount = UnityEngine.Random.Range(MinMaxDelay.x, MinMaxDelay.y);
 			
 				ItemCount++;
 				GameObject powerupPrefab = giftPrefabList [UnityEngine.Random.Range(0, giftPrefabList.Count)];
-				Transform clonedDrone = PoolManager.Pools["ExplosionPool"].Spawn(powerupPrefab.transform, Waypoints[UnityEngine.Random.Range(0, Waypoints.Length)].transform.position, gameObject.transform.rotation);
+				Transform clonedPickup = PoolManager.Pools["ExplosionPool"].Spawn(powerupPrefab.transform, Waypoints[UnityEngine.Random.Range(0, Waypoints.Length)].transform.position, gameObject.transform.rotation);
 				// The integer Random.Range excludes the upper bound, so the sideways offset is -3
 				// to 2 whole units.
-				clonedDrone.transform.Translate(Vector3.right * UnityEngine.Random.Range(-3,3), Space.World);
+				clonedPickup.transform.Translate(Vector3.right * UnityEngine.Random.Range(-3,3), Space.World);
 			}
 		}
 	}
