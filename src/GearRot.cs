@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Spins the object at rotSpeed degrees per second, and isReverse negates the direction. At 90 and
-/// 60 fps, each frame turns 1.5 degrees.
+/// Spins the object at rotSpeed degrees per second, and isReverse negates the direction. At 90
+/// degrees a second and 60 fps, each frame turns 1.5 degrees.
 /// </summary>
 public class GearRot : MonoBehaviour
 {

@@ -27,7 +27,7 @@ namespace ThunderRun3D
 		/// <summary>
 		/// Each handler here acts only on release, when down is false.
 		/// </summary>
-		private void OnPlayPressed(GameObject test, bool down)
+		private void OnPlayPressed(GameObject fromWhom, bool down)
 		{
 			if (!down)
 			{
