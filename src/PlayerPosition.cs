@@ -45,9 +45,7 @@ public int playerCurPostion;
 		int count = 4;
 		
     	foreach (int number in sta) {
-    			int current = number;
-    			
-    			if(current <= playerPos){
+    			if(number <= playerPos){
     			count = count - 1;}
         
 }

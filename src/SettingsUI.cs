@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine;
 
 /// <summary>
 /// Settings screen with the tilt sensitivity slider, calibrate button and back button.

@@ -9,8 +9,8 @@ public class TotalLaps : MonoBehaviour
 		
 		// The "0" format writes the lap total with no decimals, placed after a slash, such as
 		// "/3".
-		string bonusCash = "/"+GameManager.Instance.totalaps.ToString("0");
+		string totalLapsText = "/"+GameManager.Instance.totalaps.ToString("0");
 		UILabel l = gameObject.GetComponent <UILabel>();
-		l.text = bonusCash;
+		l.text = totalLapsText;
 	}
 }
