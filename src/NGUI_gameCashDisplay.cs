@@ -20,11 +20,11 @@ public class NGUI_gameCashDisplay : MonoBehaviour {
 	void Update () {
 
 		// Index of the chosen car into every per-car upgrade array.
-		int localInt = 0;
+		int carIndex = 0;
 
-		// If the camera object is missing, localInt stays 0 and the first car's entries are shown.
+		// If the camera object is missing, carIndex stays 0 and the first car's entries are shown.
 		if (GameObject.Find("MainCamera(3D)")) {			
-			localInt = GameObject.Find("MainCamera(3D)").GetComponent<MainCameraAnimControls>().localCarValue;		
+			carIndex = GameObject.Find("MainCamera(3D)").GetComponent<MainCameraAnimControls>().localCarValue;		
 		}
 	
 
@@ -40,28 +40,28 @@ public class NGUI_gameCashDisplay : MonoBehaviour {
 			// [00FF00]...[-] is NGUI markup that colours the upgrade name green.
 			if(GameManager.Instance.itemPurchase == "brake"){
 				
-				int amt = (int)GameManager.Instance.breakArray[localInt];
+				int amt = (int)GameManager.Instance.breakArray[carIndex];
 				label.text = "Increases \n[00FF00]Brakes[-]\n" + amt;
 				
 			}
 
 			if(GameManager.Instance.itemPurchase == "corner"){
 				
-				int amt = (int)GameManager.Instance.cornerArray[localInt];
+				int amt = (int)GameManager.Instance.cornerArray[carIndex];
 				label.text = "Increases \n[00FF00]Cornering[-]\n" + amt;
 				
 			}
 			
 			if(GameManager.Instance.itemPurchase == "speed"){
 
-				int amt = (int)GameManager.Instance.speedArray[localInt];
+				int amt = (int)GameManager.Instance.speedArray[carIndex];
 				label.text = "Increases \n[00FF00]Top Speed[-] \n" + amt;
 				
 			}
 			
 			if(GameManager.Instance.itemPurchase == "accel"){
 				
-				int amt = (int)GameManager.Instance.accelArray[localInt];
+				int amt = (int)GameManager.Instance.accelArray[carIndex];
 				label.text = "Increases \n[00FF00]Acceleration[-] \n" + amt;
 				
 			}
@@ -74,28 +74,28 @@ public class NGUI_gameCashDisplay : MonoBehaviour {
 				
 				// The bought count indexes the cost table, e.g. two bought reads
 				// brakeCostAmounts[2].
-				int amtInt = (int)GameManager.Instance.breakBought[localInt];
+				int amtInt = (int)GameManager.Instance.breakBought[carIndex];
 				label.text = "$ " + GameManager.Instance.brakeCostAmounts[amtInt];
 				
 			}
 			
 			if(GameManager.Instance.itemPurchase == "corner"){
 				
-				int amtInt = (int)GameManager.Instance.cornerBought[localInt];
+				int amtInt = (int)GameManager.Instance.cornerBought[carIndex];
 				label.text = "$ " + GameManager.Instance.cornerCostAmounts[amtInt];
 				
 			}
 			
 			if(GameManager.Instance.itemPurchase == "speed"){
 				
-				int amtInt = (int)GameManager.Instance.speedBought[localInt];
+				int amtInt = (int)GameManager.Instance.speedBought[carIndex];
 				label.text = "$ " + GameManager.Instance.speedCostAmounts[amtInt];
 				
 			}
 			
 			if(GameManager.Instance.itemPurchase == "accel"){
 				
-				int amtInt = (int)GameManager.Instance.accelBought[localInt];
+				int amtInt = (int)GameManager.Instance.accelBought[carIndex];
 				label.text = "$ " + GameManager.Instance.accelCostAmounts[amtInt];
 				
 			}

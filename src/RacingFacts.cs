@@ -6,7 +6,7 @@ using UnityEngine;
 public class RacingFacts : MonoBehaviour {
 	
 	UILabel label;
-	private int val;
+	private int factIndex;
 		
 	private string[] facts = {
 						"REAL RACING FACT: \n\nThe World Rally Championship now visits nearly all continents, taking its stylish sideways driving style and specialized cars to a vast global market, second only to the Formula One",
@@ -38,17 +38,17 @@ public class RacingFacts : MonoBehaviour {
      
 		 label = GetComponent<UILabel>();
 	
-	// Integer Random.Range excludes the upper bound, so val is always a valid index into facts;
-	// adding or removing facts needs no other change.
-	val = Random.Range(0,facts.Length);
+	// Integer Random.Range excludes the upper bound, so factIndex is always a valid index into
+	// facts; adding or removing facts needs no other change.
+	factIndex = Random.Range(0,facts.Length);
 		
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	
-		// Reassigned every frame although val never changes after Start.
-		label.text = facts[val];
+		// Reassigned every frame although factIndex never changes after Start.
+		label.text = facts[factIndex];
 		
 	}
 }
